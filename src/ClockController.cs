@@ -93,6 +93,7 @@ public class ClockController : MonoBehaviour
         calendarMonthNumber = 1;
 
         day = 0;
+        hour = 0;
         // Starts play at 08:00: day becomes 8/24 = 0.333, and the energy refill is capped by the
         // next line anyway.
         moveTime(8);
@@ -471,7 +472,7 @@ public class ClockController : MonoBehaviour
     public void updateZlozRaportTime()
     {
         // Format is days-elapsed "D" hours-since-08 "H" minutes; day 2.5 at 12:00 gives "2D04H00".
-        zlozRaportTime = (Mathf.Ceil(day - 1).ToString() + "D" + hoursToBoardString + "H" + minutesString);
+        zlozRaportTime = ((Mathf.Ceil(day) - 1).ToString() + "D" + hoursToBoardString + "H" + minutesString);
     }
 
     /// <summary>
