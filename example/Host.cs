@@ -57,8 +57,7 @@ public class Host
         GameObject boardPanel = panel("boardPanel", canvas, "VictimText", "CellText");
         GameObject gameLosePanel = panel("GameLosePanel", canvas);
 
-        GameObject player = make("Player", null, -95, -3);
-        this.player = player;
+        player = make("Player", null, -95, -3);
         player.tag = "Player";
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<Animator>();
