@@ -75,7 +75,12 @@ public class Host
         prisonerPrefab.AddComponent<Collider2D>();
         foreach (string czesc in czesciWieznia)
         {
-            make(czesc, prisonerPrefab).AddComponent<SpriteRenderer>();
+            SpriteRenderer renderer = make(czesc, prisonerPrefab).AddComponent<SpriteRenderer>();
+            if (czesc == "body" || czesc == "mouth")
+            {
+                // The prefab's own art, the same for every prisoner.
+                renderer.sprite = Resources.Load<Sprite>("p_" + czesc);
+            }
         }
         GameObject buttonPrefab = make("PrisonerButton", prefabs);
         buttonPrefab.tag = "scrollViewButton";

@@ -261,9 +261,11 @@ public class JobTests : HostTest
         run("enter PrisonerDatabase", "click Content populate", "wait 0.1");
         GameObject wiezien = prisoners()[1];
         run("press B" + wiezien.name);
-        foreach (string czesc in new[] { "hair", "beard", "eyes", "skin", "blackEye" })
+        foreach (string czesc in new[] { "hair", "beard", "eyes", "skin", "blackEye", "body", "mouth" })
         {
-            Assert.Same(wiezien.transform.Find(czesc).GetComponent<SpriteRenderer>().sprite, find("prisonerAvatar").transform.Find(czesc).GetComponent<Image>().sprite);
+            Sprite obraz = wiezien.transform.Find(czesc).GetComponent<SpriteRenderer>().sprite;
+            Assert.NotNull(obraz);
+            Assert.Same(obraz, find("prisonerAvatar").transform.Find(czesc).GetComponent<Image>().sprite);
         }
         Assert.Equal(game().getPrisonerImie(wiezien), text("imieText"));
         Assert.Equal(game().getPrisonerNazwisko(wiezien), text("nazwiskoText"));
