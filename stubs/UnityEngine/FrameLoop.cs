@@ -153,7 +153,6 @@ namespace UnityEngine
 
         private static void forget(GameObject obj)
         {
-            obj.destroyed = true;
             GameObject.scene.Remove(obj);
             invocations.RemoveAll(i => i.target.gameObject == obj);
             foreach (Transform child in obj.transform.children)

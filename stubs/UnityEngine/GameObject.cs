@@ -14,7 +14,6 @@ namespace UnityEngine
 
         private readonly List<Component> components = new List<Component>();
         private bool m_Active = true;
-        internal bool destroyed;
         public string tag = "Untagged";
 
         public GameObject(string name)
