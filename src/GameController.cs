@@ -546,7 +546,7 @@ public class GameController : MonoBehaviour
             singlePrisoner.setNazwisko(prisonersLastNames[randomNumber]);
 
             //ustawianie zawodu
-            randomNumber=Random.Range(900, 946);
+            randomNumber=Random.Range(900, 952);
             singlePrisoner.setZawod(prisonersProfessions[randomNumber]);
             
             foreach (KeyValuePair<String, GameObject> component in singlePrisonerMap){

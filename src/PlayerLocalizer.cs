@@ -10,7 +10,7 @@ public class PlayerLocalizer : MonoBehaviour
     public GameObject lPanel;
     private string textPrev;
     public int time;
-    private string collName;
+    private string collName = "";
 
     void Awake()
     {
@@ -24,8 +24,7 @@ public class PlayerLocalizer : MonoBehaviour
         // Frame counter; it is reset to 0 by showPanel and wraps back to 101 above 1000, so it
         // never overflows and the hide check stays enabled after the wrap.
         time++;
-        // Before any trigger, collName is null and collWithOk would throw on StartsWith, so this
-        // relies on a trigger firing within the first 100 frames.
+        // Before any trigger, collName is empty, which is no recognised location.
         if(time>100 && !collWithOk()){
             if(lPanel.activeSelf){
                 lPanel.SetActive(false);

@@ -123,8 +123,9 @@ public class ProsecutorController : MonoBehaviour
     {
         miesiacPozniejPanel.SetActive(false);
         // A correct report leaves the clock stopped, because the game ends through
-        // onClickGameOverButton.
-        if (reportResultsPanelBad.activeSelf)
+        // onClickGameOverButton. The reported prisoner decides, not the result panel, which the
+        // player may already have closed.
+        if (!wytypowanyWiezien.GetComponent<PrisonerController>().isKiller())
         {
             clock.GetComponent<ClockController>().clockStart();
         }

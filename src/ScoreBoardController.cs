@@ -13,10 +13,11 @@ public class ScoreBoardController : MonoBehaviour
     public void writeString(String pseudonim, String gameTimeString)
     {
         Int32 countSumaKontrolna = this.countSumaKontrolna(gameTimeString);
-        Score currentScore = new Score(pseudonim, gameTimeString, countSumaKontrolna);
-        // The file has to exist at this path. A missing file throws here before anything is
-        // written, so the first score needs the file created beforehand.
-        StreamReader reader = new StreamReader(path);
+        // '_' and '?' separate the stored fields and records, so they become spaces in the name.
+        Score currentScore = new Score(pseudonim.Replace('_', ' ').Replace('?', ' '), gameTimeString, countSumaKontrolna);
+        // On the first run the folder and the file are created empty.
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        StreamReader reader = new StreamReader(new FileStream(path, FileMode.OpenOrCreate));
         string txt = reader.ReadToEnd();
         reader.Close();
         List<Score> scoresList = this.getScoresList(txt);
@@ -52,8 +53,7 @@ public class ScoreBoardController : MonoBehaviour
         string txtToSave = "";
         foreach (var score in returnScoreList)
         {
-            // Records are joined with '?' and fields with '_'. A name containing either character
-            // corrupts parsing on the next read.
+            // Records are joined with '?' and fields with '_'.
             if (txtToSave != "")
             {
                 txtToSave += "?";
@@ -65,7 +65,8 @@ public class ScoreBoardController : MonoBehaviour
 
     public void readString()
     {
-        StreamReader reader = new StreamReader(path);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        StreamReader reader = new StreamReader(new FileStream(path, FileMode.OpenOrCreate));
         string txt = reader.ReadToEnd();
         reader.Close();
         List<Score> scoresList = this.getScoresList(txt);

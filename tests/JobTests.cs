@@ -31,6 +31,15 @@ public class JobTests : HostTest
         Assert.True(active("ScoreBoardPanel"));
         Assert.Equal("Ala" + Environment.NewLine + "Ola", find("ScoresNames").GetComponent<TextMeshProUGUI>().text);
         Assert.Equal("1d 02h 30m" + Environment.NewLine + "3d 00h 05m", find("ScoresTime").GetComponent<TextMeshProUGUI>().text);
+
+        // A first run, with neither the folder nor the file, and a name holding both separators.
+        Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+        run("click GameManager onClickScoreBoardPanelButton");
+        Assert.Equal("", find("ScoresNames").GetComponent<TextMeshProUGUI>().text);
+        find("ScoreBoardPanel").GetComponent<ScoreBoardController>().writeString("Jan_Kowalski?", "0D01H00");
+        run("click GameManager onClickScoreBoardPanelButton");
+        Assert.Equal("Jan Kowalski ", find("ScoresNames").GetComponent<TextMeshProUGUI>().text);
+        Assert.Equal("", errors.ToString());
     }
 
     [Fact]
@@ -159,6 +168,14 @@ public class JobTests : HostTest
         Assert.Equal("Biuro prokuratora", text("LocationText"));
         run("enter ParterL", "wait 11");
         Assert.False(active("LocationPanel"));
+
+        // A player who enters no zone at all.
+        GameObject gracz = new GameObject("Gracz");
+        gracz.SetActive(false);
+        gracz.AddComponent<PlayerLocalizer>().lPanel = find("LocationPanel");
+        gracz.SetActive(true);
+        run("wait 11");
+        Assert.Equal("", errors.ToString());
     }
 
     [Fact]
@@ -297,10 +314,11 @@ public class JobTests : HostTest
         Assert.True(active("ReportResultsPanelBad"));
         Assert.False(active("ReportResultsPanelGood"));
         Assert.Equal(game().getPrisonerName(niewinny), text("MurderedText"));
-        run("wait 4.2");
+        // The conversation ends before the four seconds are over; the clock restarts all the same.
+        run("click Prosecutor onClickEndConversationButton", "wait 4.2");
         Assert.False(active("MiesiacPozniejPanel"));
         Assert.Equal("31 stycznia", text("calendarText"));
-        run("click Prosecutor onClickEndConversationButton", "wait 60");
+        run("wait 60");
         Assert.NotEqual("08:00", text("timeText"));
         Assert.False(active("ProsecutorPanel"));
         Assert.False(playerStopped());
