@@ -35,13 +35,13 @@ public class GameController : MonoBehaviour
         scoreBoardPanel.SetActive(false);
     }
 
-    private bool testBool = false;
+    private bool gameStartedBefore = false;
     private void RestartGame(){
         // On every run after the first, the old prisoners are destroyed and the rebuild is
-        // delayed. Destroy takes effect only at the end of the frame, so CustmizePrisoners would
+        // delayed. Destroy takes effect only at the end of the frame, so CustomizePrisoners would
         // otherwise still find the old objects by tag. The sprite and name tables are loaded only
         // once, on the first run.
-        if (testBool){
+        if (gameStartedBefore){
             GameObject[] stareObiektyWiezniow = GameObject.FindGameObjectsWithTag("prisoner");
             foreach (GameObject wiezien in stareObiektyWiezniow){
             Destroy(wiezien);
@@ -51,7 +51,7 @@ public class GameController : MonoBehaviour
             Invoke("dalej", 2f);
             return;
         }
-        testBool = true;
+        gameStartedBefore = true;
 
         // ----- Zaczytanie wlasciwosci wiezniów -------
         LoadPrisonersSprites();
@@ -62,7 +62,7 @@ public class GameController : MonoBehaviour
         // ------------------------
         
         // --- Wlasciwosci wezniów, ktory wybór zabójstwa ---
-        CustmizePrisoners();
+        CustomizePrisoners();
 
         // ---------------------------------------------------         
 
@@ -84,7 +84,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     private void dalej(){
         CreatePrisoners();
-        CustmizePrisoners();         
+        CustomizePrisoners();         
 
         prisonerPanel.SetActive(false);
         alibiPanel.SetActive(false);
@@ -513,9 +513,9 @@ public class GameController : MonoBehaviour
      }
 
     /******************************************************************* 
-                            CUSTMIZE THE PRISONERS
+                            CUSTOMIZE THE PRISONERS
      *******************************************************************/
-     private void CustmizePrisoners(){
+     private void CustomizePrisoners(){
 
         int iterator=0;
         prisonersMap = new Dictionary<int, Prisoner>();
@@ -613,10 +613,10 @@ public class GameController : MonoBehaviour
             // text between its first 'P' and the next 'C'. Its first three characters become
             // floor, wing and ward, so for a segment "P123C4(Clone)" they are '1', '2' and '3'. A
             // shorter code throws here.
-            char[] zmienna=temp.getGameObjectName().Split(new[] {'_'})[2].Split(new[] {'P'})[1].Split(new[] {'C'})[0].ToCharArray();
-            zabojcaPietro=zmienna[0].ToString();
-            zabojcaSkrzydlo=zmienna[1].ToString();
-            zabojcaOddzial=zmienna[2].ToString();
+            char[] kodCeli=temp.getGameObjectName().Split(new[] {'_'})[2].Split(new[] {'P'})[1].Split(new[] {'C'})[0].ToCharArray();
+            zabojcaPietro=kodCeli[0].ToString();
+            zabojcaSkrzydlo=kodCeli[1].ToString();
+            zabojcaOddzial=kodCeli[2].ToString();
             // The flag is also set on the scene object, because the hint, alibi and victim code
             // below check PrisonerController rather than the Prisoner data.
             GameObject zabojca=GameObject.Find(temp.getGameObjectName());
@@ -659,30 +659,30 @@ public class GameController : MonoBehaviour
      }
 
      public void killPrisoner(){
-        bool test=false;
-        GameObject prisonerWithInfo=null;
+        bool victimFound=false;
+        GameObject victim=null;
         
-        GameObject[] szafyWDanymPietrze = GameObject.FindGameObjectsWithTag("prisoner");
+        GameObject[] prisoners = GameObject.FindGameObjectsWithTag("prisoner");
         
         // With a single prisoner left there is no one who can be a victim, and the loop below
         // would never end.
-        if (szafyWDanymPietrze.Length == 1){
+        if (prisoners.Length == 1){
             return;
         }
         // Rerolls until it hits someone who is not the killer. This ends only because the guard
         // above ensures a non-killer exists when the killer is still present.
-        while (!test){
-            int rnd=Random.Range(0, szafyWDanymPietrze.Length);
-            prisonerWithInfo=szafyWDanymPietrze[rnd];
-            if (!prisonerWithInfo.GetComponent<PrisonerController>().isKiller()){
-                test=true;
+        while (!victimFound){
+            int rnd=Random.Range(0, prisoners.Length);
+            victim=prisoners[rnd];
+            if (!victim.GetComponent<PrisonerController>().isKiller()){
+                victimFound=true;
             }
         }
 
         String[] victimCellTab= new String[2];
-        String victimName=prisonersMap_objectName_Prisoner[prisonerWithInfo.name].getImie()+" "+prisonersMap_objectName_Prisoner[prisonerWithInfo.name].getNazwisko();
+        String victimName=prisonersMap_objectName_Prisoner[victim.name].getImie()+" "+prisonersMap_objectName_Prisoner[victim.name].getNazwisko();
         // Cell text is the third '_' segment, cut before "(Clone)".
-        String victimCell=prisonerWithInfo.name.Split(new[] {'_'})[2].Split(new[] {'('})[0];
+        String victimCell=victim.name.Split(new[] {'_'})[2].Split(new[] {'('})[0];
         
         victimCellTab[0]=victimName;
         victimCellTab[1]=victimCell;
@@ -690,7 +690,7 @@ public class GameController : MonoBehaviour
         clock.GetComponent<ClockController>().setVictimCellTab(victimCellTab);
         
         // Only the scene object is destroyed; its entry in prisonersMap_objectName_Prisoner stays.
-        Destroy(prisonerWithInfo.gameObject);
+        Destroy(victim);
      }
 
      public void generateAlibi(){
@@ -951,9 +951,9 @@ public class GameController : MonoBehaviour
         currentLift=lift;
      }
         
-    private float abs;
+    private float liftOffset;
     //metoda do Invoke()
-    private int doceloweStala;
+    private int docelowePietro;
     /// <summary>
     /// Each floor is 100 units apart on x. Going from floor 2 to floor 5 gives +300, and going from
     /// 5 to 2 gives -300.
@@ -961,11 +961,11 @@ public class GameController : MonoBehaviour
     public void zmianaPietra(int docelowe){
         // The target floor and the offset are kept in fields because Invoke cannot pass arguments
         // to teleportPlayer.
-        doceloweStala=docelowe;
+        docelowePietro=docelowe;
         player.GetComponent<PlayerMovement>().stopPlayerMovement();
-        abs=Mathf.Abs(docelowe-currentLiftFloor)*100;
+        liftOffset=Mathf.Abs(docelowe-currentLiftFloor)*100;
         if (docelowe<currentLiftFloor){
-            abs*=(-1);
+            liftOffset*=-1;
         }
 
         // During the three-second ride the lift and player are moved to z = 10; teleportPlayer
@@ -982,9 +982,9 @@ public class GameController : MonoBehaviour
     /// the next offset is counted from the floor actually reached.
     /// </summary>
     private void teleportPlayer(){
-        player.transform.position=new Vector3(player.transform.position.x+(abs), player.transform.position.y, 0);
+        player.transform.position=new Vector3(player.transform.position.x+liftOffset, player.transform.position.y, 0);
         currentLift.transform.position=new Vector3(currentLift.transform.position.x, currentLift.transform.position.y, 0);
-        currentLiftFloor=doceloweStala;
+        currentLiftFloor=docelowePietro;
         player.GetComponent<PlayerMovement>().startPlayerMovement();
     }
 
@@ -1042,7 +1042,7 @@ public class GameController : MonoBehaviour
         private bool zabojca;   
 
         /// <summary>
-        /// A new prisoner starts alive and not the killer; only CustmizePrisoners sets the killer
+        /// A new prisoner starts alive and not the killer; only CustomizePrisoners sets the killer
         /// flag.
         /// </summary>
         public Prisoner(){
