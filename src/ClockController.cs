@@ -137,8 +137,8 @@ public class ClockController : MonoBehaviour
         hoursToBoardString = hoursToBoard.ToString("00");
 
 
-        float minutesPerDay = 60f;
-        minutesString = Mathf.Floor(dayNormalized * hoursPerDay % 1f * minutesPerDay).ToString("00");
+        float minutesPerHour = 60f;
+        minutesString = Mathf.Floor(dayNormalized * hoursPerDay % 1f * minutesPerHour).ToString("00");
 
         // Matches on the formatted strings, so this fires every frame during the whole 23:59 game
         // minute, about one real second.
@@ -184,7 +184,7 @@ public class ClockController : MonoBehaviour
 
 
 
-        if (hour >= 8 && hour < 24)
+        if (hour >= 8 && hour < hoursPerDay)
         {
             blokadyWind.transform.GetChild(0).gameObject.SetActive(false);
             blokadyWind.transform.GetChild(1).gameObject.SetActive(false);
