@@ -12,9 +12,8 @@ public class ScoreBoardController : MonoBehaviour
 
     public void writeString(String pseudonim, String gameTimeString)
     {
-        Int32 countSumaKontrolna = this.countSumaKontrolna(gameTimeString);
         // '_' and '?' separate the stored fields and records, so they become spaces in the name.
-        Score currentScore = new Score(pseudonim.Replace('_', ' ').Replace('?', ' '), gameTimeString, countSumaKontrolna);
+        Score currentScore = new Score(pseudonim.Replace('_', ' ').Replace('?', ' '), gameTimeString, this.countSumaMinut(gameTimeString));
         // On the first run the folder and the file are created empty.
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         StreamReader reader = new StreamReader(new FileStream(path, FileMode.OpenOrCreate));
@@ -29,7 +28,7 @@ public class ScoreBoardController : MonoBehaviour
                 // The new score goes in front of the first stored score with a strictly larger
                 // minute total. A tie places it after the existing entry, and Contains stops it
                 // from being added twice.
-                if (currentScore.getSumaKontrolna().CompareTo(score.getSumaKontrolna()) < 0 && !returnScoreList.Contains(currentScore) && returnScoreList.Count < 10)
+                if (currentScore.getSumaMinut().CompareTo(score.getSumaMinut()) < 0 && !returnScoreList.Contains(currentScore) && returnScoreList.Count < 10)
                 {
                     returnScoreList.Add(currentScore);
                 }
@@ -103,7 +102,7 @@ public class ScoreBoardController : MonoBehaviour
         return scoresReturn;
     }
 
-    private Int32 countSumaKontrolna(String gameTimeString)
+    private Int32 countSumaMinut(String gameTimeString)
     {
         // The time string has the form "<d>D<h>H<m>". For example, "1D2H30" gives 1440 + 120 + 30
         // = 1590 minutes. Int32.Parse throws if any part is missing or not a number.
@@ -121,13 +120,13 @@ public class ScoreBoardController : MonoBehaviour
     {
         private string nazwaGracza;
         private string czasGry;
-        private Int32 sumaKontrolna;
+        private Int32 sumaMinut;
 
-        public Score(string nazwaGracza, string czasGry, int sumaKontrolna)
+        public Score(string nazwaGracza, string czasGry, int sumaMinut)
         {
             this.nazwaGracza = nazwaGracza;
             this.czasGry = czasGry;
-            this.sumaKontrolna = sumaKontrolna;
+            this.sumaMinut = sumaMinut;
         }
     
         public String getNazwaGracza()
@@ -139,9 +138,9 @@ public class ScoreBoardController : MonoBehaviour
             return czasGry;
         }
 
-        public Int32 getSumaKontrolna()
+        public Int32 getSumaMinut()
         {
-            return sumaKontrolna;
+            return sumaMinut;
         }
 
         public String getCzasGryString()
@@ -153,7 +152,7 @@ public class ScoreBoardController : MonoBehaviour
 
         public String getScoreBoardRecord()
         {
-            return nazwaGracza + '_' + czasGry + '_' + sumaKontrolna.ToString();
+            return nazwaGracza + '_' + czasGry + '_' + sumaMinut.ToString();
         }
     }
 }
