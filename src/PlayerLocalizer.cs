@@ -66,10 +66,9 @@ public class PlayerLocalizer : MonoBehaviour
             lPanel.SetActive(true);
     }
     private bool collWithOk(){
-        string name = collName;
         // Must list the same names as OnTriggerEnter2D, otherwise a shown label is hidden after
         // 100 frames while the player is still inside.
-        if (name.StartsWith("P") && name.Length == 6 || name.Contains("DetectiveRoom") || name.Contains("PokójDyrektora") || name.Contains("BiuroProkuratora"))
+        if (collName.StartsWith("P") && collName.Length == 6 || collName.Contains("DetectiveRoom") || collName.Contains("PokójDyrektora") || collName.Contains("BiuroProkuratora"))
         {
             return true;
         }
