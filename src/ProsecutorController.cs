@@ -95,7 +95,6 @@ public class ProsecutorController : MonoBehaviour
         clock.GetComponent<ClockController>().clockStop();
         clock.GetComponent<ClockController>().updateZlozRaportTime();
         clock.GetComponent<ClockController>().moveTimeByMonth();
-        clock.GetComponent<ClockController>().getKillCounter();
         // Advances 30 days one at a time, so that whatever nextDay does runs once for each day.
         for (int i = 0; i < 30; i++)
         {
